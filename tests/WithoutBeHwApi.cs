@@ -17,9 +17,9 @@ namespace Neo.ApplicationFramework.Interop.BeHWApi.Tests
             api = LoadFromAssemblyPath(typeof(BeHWApi).Assembly.Location).GetType(typeof(BeHWApi).FullName);
         }
 
-        public object Call(string name, params object[] args)
+        public object Call(string name)
         {
-            return api.GetMethod(name, Array.ConvertAll(args, arg => arg.GetType())).Invoke(null, args);
+            return api.GetMethod(name, Type.EmptyTypes).Invoke(null, null);
         }
 
         protected override IntPtr LoadUnmanagedDll(string unmanagedDllName)
