@@ -210,11 +210,11 @@ namespace Neo.ApplicationFramework.Interop.BeHWApi {
         /// <summary>
         /// Get the image version.
         /// </summary>
-        /// <param name="varsionMajor">major</param>
-        /// <param name="varsionMinor">minor</param>
+        /// <param name="versionMajor">major</param>
+        /// <param name="versionMinor">minor</param>
         /// <param name="versionBuild">build</param>
         [DllImport("BeHwApi", EntryPoint = "GetImageVersion")]
-        private static extern int BeHWAPI_GetImageVersion(ref int varsionMajor, ref int varsionMinor, ref int versionBuild);
+        private static extern int BeHWAPI_GetImageVersion(ref int versionMajor, ref int versionMinor, ref int versionBuild);
 
         [DllImport("BeHwApi", EntryPoint = "GetImageVersionString")]
         private static extern bool BeHWAPI_GetImageVersionString(ushort[] lpsz, int nBufferSize );
