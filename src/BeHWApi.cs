@@ -225,7 +225,6 @@ namespace Neo.ApplicationFramework.Interop.BeHWApi {
         public static string GetImageVersion 
         {
             get {
-                string versionString = string.Empty;
 					// get image version for Monaco or Termineter devices
                 if ( Environment.OSVersion.Platform == PlatformID.WinCE )
 				{
@@ -287,7 +286,7 @@ namespace Neo.ApplicationFramework.Interop.BeHWApi {
 
                 // Empty only when not running on Windows CE, or when both native calls threw. A
                 // version of "0.0.0" is still possible through the fallback path.
-                return versionString;
+                return string.Empty;
             }
         }
 
@@ -1011,8 +1010,7 @@ namespace Neo.ApplicationFramework.Interop.BeHWApi {
                 if ( Environment.OSVersion.Platform != PlatformID.WinCE )
                     return false;
 
-                int iHWType = GetHwType;
-                switch ( iHWType )
+                switch ( GetHwType )
                 {
                     case FID_HW_TYPE_TRINITY_64T:
                     case FID_HW_TYPE_TRINITY_104T:
