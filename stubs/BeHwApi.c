@@ -7,9 +7,11 @@
 #include <stdio.h>
 #include <string.h>
 
+#define LED_COUNT 2
+
 static char lastAction[256];
 static unsigned backlightPower = 100, backlightTimeout = 0;
-static int powerLedBlink, powerLedIntensity[2], ledColor[2], ledBlink[2];
+static int powerLedBlink, powerLedIntensity[LED_COUNT], ledColor[LED_COUNT], ledBlink[LED_COUNT];
 static int touchBeep, multiTap, keyboardClick, volume, port422Mode, comPortMode;
 
 static int act(const char *format, ...)
@@ -22,6 +24,8 @@ static int act(const char *format, ...)
     fflush(stdout);
     return 1;
 }
+
+static int isLed(int ledIndex) { return ledIndex >= 0 && ledIndex < LED_COUNT; }
 
 static void copyText(char *buffer, int size, const char *text)
 {
@@ -48,13 +52,13 @@ unsigned GetBacklightTimeOut(void) { return backlightTimeout; }
 
 int SetLedColorAndBlink(int ledIndex, int color, int blinkFrequency)
 {
-    if (ledIndex < 0 || ledIndex > 1)
+    if (!isLed(ledIndex))
         return 0;
     ledColor[ledIndex] = color;
     ledBlink[ledIndex] = blinkFrequency;
     return act("SetLedColorAndBlink %d %d %d", ledIndex, color, blinkFrequency);
 }
-int GetLedCount(void) { return 2; }
+int GetLedCount(void) { return LED_COUNT; }
 int HasLeds(void) { return 1; }
 
 int GetBrandTypeName(char *name, int size) { copyText(name, size, "Stand-in"); return 1; }
@@ -89,11 +93,11 @@ int SetPowerLEDBlink(int blinkFrequency) { powerLedBlink = blinkFrequency; retur
 int GetPowerLEDBlink(void) { return powerLedBlink; }
 int SetPowerLEDIntensity(int ledIndex, int intensity)
 {
-    if (ledIndex < 0 || ledIndex > 1)
+    if (!isLed(ledIndex))
         return 0;
     powerLedIntensity[ledIndex] = intensity;
     return act("SetPowerLEDIntensity %d %d", ledIndex, intensity);
 }
-int GetPowerLEDIntensity(int ledIndex) { return (ledIndex < 0 || ledIndex > 1) ? 0 : powerLedIntensity[ledIndex]; }
+int GetPowerLEDIntensity(int ledIndex) { return isLed(ledIndex) ? powerLedIntensity[ledIndex] : 0; }
 int IsOptimus(void) { return 0; }
 int ShouldDisableVisualThemes(void) { return 1; }
